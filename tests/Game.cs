@@ -1,0 +1,34 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The engine stand-in's state is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a scene of the example from a fresh game state, as the program does.</summary>
+static class Game
+{
+    static Game() => Scenes.Register();
+
+    public static void Start(string scene)
+    {
+        typeof(Global).TypeInitializer.Invoke(null, null);
+        Time.timeScale = 1;
+        Engine.quit = false;
+        Engine.keys.Clear();
+        Engine.mouseButton = false;
+        Application.isEditor = false;
+        Application.platform = RuntimePlatform.LinuxPlayer;
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
+        UnityEngine.Random.InitState(7);
+        Host.Load(scene);
+        Engine.Frame();
+    }
+
+    public static string Scene => SceneManager.GetActiveScene().name;
+    public static GameObject Find(string name) => GameObject.Find(name);
+    public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    public static void Click(string name) => Host.Click(Find(name));
+    public static bool Button(string name) => Host.PressButton(Find(name));
+}

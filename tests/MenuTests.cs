@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests
+{
+    [Fact]
+    public void MenuObjectsLoadTheirScenesOrQuit()
+    {
+        Game.Start("Menu");
+        Game.Click("Start");
+        Assert.Equal("Transition", Game.Scene);
+        Game.Click("Main");
+        Assert.Equal("Menu", Game.Scene);
+        Game.Click("Tutorial");
+        Assert.Equal("Tutorial", Game.Scene);
+        Game.Click("Main");
+        Game.Click("Quit");
+        Assert.True(Engine.quit);
+    }
+
+    [Fact]
+    public void HoverGreysAMenuObjectAndLeavingWhitensIt()
+    {
+        Game.Start("Menu");
+        Material material = Game.Get<Renderer>("Start").material;
+        Host.Hover(Game.Find("Start"));
+        Assert.Equal(Color.gray, material.color);
+        Host.Hover(null);
+        Assert.Equal(Color.white, material.color);
+    }
+
+    [Fact]
+    public void FullScreenTogglesBetweenTheMonitorAndTheStartingWindow()
+    {
+        Game.Start("Menu");
+        Assert.True(Game.Button("Full Screen UI"));
+        Assert.True(Screen.fullScreen);
+        Assert.Equal((1920, 1080), (Screen.width, Screen.height));
+        Assert.True(Game.Button("Full Screen UI"));
+        Assert.False(Screen.fullScreen);
+        Assert.Equal((1024, 768), (Screen.width, Screen.height));
+    }
+
+    [Fact]
+    public void FullScreenDisablesItselfInTheEditorAndHidesOnOtherPlatforms()
+    {
+        Application.platform = RuntimePlatform.Android;
+        Host.Load("Menu");
+        Engine.Frame();
+        Assert.Null(Game.Find("Full Screen UI"));
+
+        Game.Start("Menu");
+        Application.isEditor = true;
+        Assert.True(Game.Button("Full Screen UI"));
+        Assert.False(Game.Button("Full Screen UI"));
+        Assert.False(Screen.fullScreen);
+        Assert.NotNull(Game.Find("Full Screen Warning"));
+    }
+
+    [Fact]
+    public void PackageTitleIsShownAndTheAssetNameOpensItsPage()
+    {
+        Game.Start("Menu");
+        Assert.Equal("Marine Life Patrol", Game.Get<Text>("Text Package Title").text);
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Game.Button("Asset Name");
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Assert.Contains("OpenURL www.unity3d.com", output.ToString());
+    }
+
+    [Fact]
+    public void WanderingBoatsComeBackAtTheEdgesOfTheirBox()
+    {
+        Game.Start("Menu");
+        Transform wrapping = Game.Find("Menu Boat 1").transform, turning = Game.Find("Menu Boat 3").transform;
+        wrapping.position = new Vector3(99.99f, 0, 0);
+        wrapping.rotation = Quaternion.Euler(0, 90, 0);
+        turning.position = new Vector3(99.9f, 0, 0);
+        turning.rotation = Quaternion.Euler(0, 90, 0);
+        Host.Wait(1);
+        Assert.InRange(wrapping.position.x, -100f, -98f);
+        Assert.InRange(turning.position.x, 90f, 97f);
+    }
+
+    [Fact]
+    public void TypedLinesDriveTheProgramAndLookPrintsTheScene()
+    {
+        Game.Start("Menu");
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Host.Run(new StringReader("hover Start\nlook\nfly away\nclick Nothing Here\nclick Start\nlook\n"));
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        string[] lines = output.ToString().Split('\n');
+        Assert.StartsWith("scene Menu, time scale 1, screen 1024x768 windowed", lines[0]);
+        Assert.Contains(lines, l => l.Contains("Start (0.00, 3.00, 0.00) y 0.0 colour (0.50, 0.50, 0.50, 1.00)"));
+        Assert.Contains("unknown command: fly", output.ToString());
+        Assert.Contains("no object named Nothing Here", output.ToString());
+        Assert.Contains("scene Transition", output.ToString());
+    }
+}
