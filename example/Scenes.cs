@@ -14,6 +14,7 @@ public static class Scenes
         SceneManager.AddBuilder("Menu", Menu);
         SceneManager.AddBuilder("Tutorial", Tutorial);
         SceneManager.AddBuilder("Transition", Transition);
+        SceneManager.AddBuilder("BookScene", BookScene);
     }
 
     static GameObject Make(string name, Vector3 position, Transform parent = null)
@@ -81,5 +82,24 @@ public static class Scenes
     {
         MenuItem("Continue", 1, m => m.isContinue = true);
         MenuItem("Main", 0, m => m.isMain = true);
+    }
+
+    static void BookScene()
+    {
+        BookSceneButtonsScript book = Make("Book Buttons", Vector3.zero).AddComponent<BookSceneButtonsScript>();
+        book.switchResButton = UIButton("Switch Style", "Switch to low-poly images");
+        book.nextPageButton = UIButton("Next Page", "Next");
+        book.prevPageButton = UIButton("Previous Page", "Previous");
+        book.infoButton = UIButton("More Information", "More Information");
+        book.marineImage = Make("Marine Image", Vector3.zero).AddComponent<Image>();
+        book.bookText = Label("Book Text", "");
+
+        GameObject closedBook = Make("Book", new Vector3(0, -10, 0));
+        closedBook.AddComponent<BoxCollider>();
+        ViewBookScript view = closedBook.AddComponent<ViewBookScript>();
+        view.buttonPageSwitch = book.nextPageButton.gameObject;
+        view.buttonResSwitch = book.switchResButton.gameObject;
+
+        MenuItem("Main", -5, m => m.isMain = true);
     }
 }

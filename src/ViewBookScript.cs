@@ -25,9 +25,7 @@ public class ViewBookScript : MonoBehaviour {
 	}
 
 	void CloseBook(){
-		// Both methods move the book by fixed offsets, so repeated toggles make it drift upward by
-		// (0,30,30) per cycle.
-		transform.position = new Vector3(transform.position.x, transform.position.y + 10, transform.position.z + 10);	//closes the book
+		transform.position = new Vector3(transform.position.x, transform.position.y - 20, transform.position.z - 20);	//closes the book
 	}
 	void OpenBook(){
 		transform.position = new Vector3(transform.position.x, transform.position.y + 20, transform.position.z + 20);	//opens the book (placed at same angle as camera, in direct view of user in game)

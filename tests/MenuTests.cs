@@ -17,6 +17,9 @@ public class MenuTests
         Game.Click("Tutorial");
         Assert.Equal("Tutorial", Game.Scene);
         Game.Click("Main");
+        Game.Click("Book");
+        Assert.Equal("BookScene", Game.Scene);
+        Game.Click("Main");
         Game.Click("Quit");
         Assert.True(Engine.quit);
     }
