@@ -15,6 +15,7 @@ public static class Scenes
         SceneManager.AddBuilder("Tutorial", Tutorial);
         SceneManager.AddBuilder("Transition", Transition);
         SceneManager.AddBuilder("BookScene", BookScene);
+        SceneManager.AddBuilder("BoatChase", BoatChase);
     }
 
     static GameObject Make(string name, Vector3 position, Transform parent = null)
@@ -38,6 +39,21 @@ public static class Scenes
         Button button = Make(name, Vector3.zero, parent).AddComponent<Button>();
         if (label != null) Label(name + " Text", label, button.transform);
         return button;
+    }
+
+    static BoxCollider Box(GameObject owner, Vector3 size, bool isTrigger = true)
+    {
+        BoxCollider box = owner.AddComponent<BoxCollider>();
+        box.size = size;
+        box.isTrigger = isTrigger;
+        return box;
+    }
+
+    static void Zone(string name, string tag, Vector3 position, Vector3 size)
+    {
+        GameObject zone = Make(name, position);
+        zone.tag = tag;
+        Box(zone, size);
     }
 
     static void MenuItem(string name, float y, Action<MainMenu> flag)
@@ -101,5 +117,75 @@ public static class Scenes
         view.buttonResSwitch = book.switchResButton.gameObject;
 
         MenuItem("Main", -5, m => m.isMain = true);
+    }
+
+    // The AI boats' prefab, held outside the scene: a trigger box all round as its look-out.
+    static GameObject AIBoat<T>(string name, string tag) where T : MonoBehaviour, new()
+    {
+        GameObject boat = Engine.Hold(Make(name, Vector3.zero));
+        boat.tag = tag;
+        boat.AddComponent<Rigidbody>();
+        Box(boat, new Vector3(6, 2, 6));
+        boat.AddComponent<T>();
+        return boat;
+    }
+
+    static void BoatChase()
+    {
+        Make("WaterPlane", Vector3.zero).transform.localScale = new Vector3(20, 1, 20);
+
+        GameObject manager = Make("GameManager", Vector3.zero);
+        GameManagerScript game = manager.AddComponent<GameManagerScript>();
+        game.textPause = Label("Pause Text", "Paused", null, false).gameObject;
+        game.textGameOver = Label("Game Over Text", "Game Over", null, false).gameObject;
+        game.enemyBoatParent = Make("Enemy Boats", Vector3.zero);
+        game.enemyBoatPrefab = AIBoat<EnemyAIScript>("Enemy Boat", "EnemyBoat");
+        game.friendlyBoatParent = Make("Friendly Boats", Vector3.zero);
+        game.friendlyBoatPrefab = AIBoat<FriendlyAIScript>("Friendly Boat", "FriendlyBoat");
+        UI_script hud = manager.AddComponent<UI_script>();
+        hud.boatsInvestigatedText = Label("Boats Investigated", "");
+        hud.pestsIdentifiedText = Label("Pests Identified", "");
+        hud.scoreText = Label("Score", "");
+        hud.daysPassedText = Label("Days Passed", "");
+        hud.highScoreText = Label("High Score", "");
+
+        GameObject player = Make("PlayerBoat", Vector3.zero);
+        player.tag = "Player";
+        player.AddComponent<Rigidbody>();
+        Box(player, new Vector3(3, 2, 5));
+        PlayerBoatScript sailing = player.AddComponent<PlayerBoatScript>();
+        sailing.textBoardPrompt = Label("Board Prompt", "Press Return to board", null, false).gameObject;
+        sailing.gameManager = manager;
+        sailing.countdownText = Label("Countdown", "", null, false);
+        GameObject radius = Make("Boarding Radius", Vector3.zero, player.transform);
+        Box(radius, new Vector3(2, 2, 4));
+        radius.AddComponent<BoatRadiusScript>();
+        GameObject camera = Make("Main Camera", new Vector3(0, 4, -10), player.transform);
+        camera.AddComponent<ChaseCameraScript>().playerBoat = player;
+        CompassRotationScript compass = Make("Compass", Vector3.zero).AddComponent<CompassRotationScript>();
+        compass.playerBoat = player;
+        compass.mainCam = camera;
+
+        Make("Sun", new Vector3(300, 0, 0)).AddComponent<SunlightScript>();
+        var marker = new GameObject("Timer Marker");
+        RectTransform rect = marker.AddComponent<RectTransform>();
+        rect.sizeDelta = new Vector2(200, 20);
+        TimerScript timer = marker.AddComponent<TimerScript>();
+        timer.rect = rect;
+        timer.scaleCube = Make("Timer Scale Cube", Vector3.zero);
+        timer.scaleCube.transform.localScale = new Vector3(2, 1, 1);
+
+        Zone("Boundary North", "Boundary", new Vector3(0, 0, 95), new Vector3(200, 10, 10));
+        Zone("Boundary South", "Boundary", new Vector3(0, 0, -95), new Vector3(200, 10, 10));
+        Zone("Boundary East", "Boundary", new Vector3(95, 0, 0), new Vector3(10, 10, 200));
+        Zone("Boundary West", "Boundary", new Vector3(-95, 0, 0), new Vector3(10, 10, 200));
+        Zone("Out Of Bounds North", "OutOfBounds", new Vector3(0, 0, 110), new Vector3(240, 10, 20));
+        Zone("Out Of Bounds South", "OutOfBounds", new Vector3(0, 0, -110), new Vector3(240, 10, 20));
+        Zone("Out Of Bounds East", "OutOfBounds", new Vector3(110, 0, 0), new Vector3(20, 10, 240));
+        Zone("Out Of Bounds West", "OutOfBounds", new Vector3(-110, 0, 0), new Vector3(20, 10, 240));
+        Make("Target", new Vector3(0, 0, 12)).tag = "target";
+        GameObject rock = Make("Rock", new Vector3(-30, 0, 30));
+        rock.tag = "Obstacle";
+        Box(rock, new Vector3(4, 4, 4), false);
     }
 }

@@ -188,7 +188,7 @@ public class PlayerBoatScript : MonoBehaviour {
 			else{									//if the boat is neither to the right or left
 				// At exactly x=0 and z=0 the Atan2 value stays unchanged.
 				if(transform.position.z > 0){
-					shipBoundaryProximityAngle = 180;
+					shipBoundaryProximityAngle = 0;
 				}
 				else if(transform.position.z < 0){	//if he boat is either to the back or the front of the boundary box collider then....(find how many degrees the ship is away from the perfectly perpendicular line to the boundary collider box, used to then find difference from the player boats rotation)
 					shipBoundaryProximityAngle = -180;

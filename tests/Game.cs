@@ -13,7 +13,16 @@ static class Game
 
     public static void Start(string scene)
     {
-        typeof(Global).TypeInitializer.Invoke(null, null);
+        Host.Load(scene);
+        Global.timeInDay = 30f;
+        Global.dayTimePassed = 0f;
+        Global.boatLayoutType = -1;
+        Global.boatsInvestigated = Global.pestsIdentified = Global.numOfDaysPassed = Global.score = 0;
+        Global.numOfDaysPerGame = 5;
+        Global.highScore = -2;
+        Global.enemyBoatPositions = Global.friendlyBoatPositions = new Vector3[0];
+        Global.enemyBoatRotations = Global.friendlyBoatRotations = new Quaternion[0];
+        Global.playerBoatTransforms = new Vector3[2];
         Time.timeScale = 1;
         Engine.quit = false;
         Engine.keys.Clear();
@@ -22,7 +31,6 @@ static class Game
         Application.platform = RuntimePlatform.LinuxPlayer;
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
         UnityEngine.Random.InitState(7);
-        Host.Load(scene);
         Engine.Frame();
     }
 

@@ -12,6 +12,9 @@ public class MenuTests
         Game.Start("Menu");
         Game.Click("Start");
         Assert.Equal("Transition", Game.Scene);
+        Game.Click("Continue");
+        Assert.Equal("BoatChase", Game.Scene);
+        Host.Load("Transition");
         Game.Click("Main");
         Assert.Equal("Menu", Game.Scene);
         Game.Click("Tutorial");
