@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -16,6 +17,7 @@ public static class Scenes
         SceneManager.AddBuilder("Transition", Transition);
         SceneManager.AddBuilder("BookScene", BookScene);
         SceneManager.AddBuilder("BoatChase", BoatChase);
+        SceneManager.AddBuilder("Inspection", Inspection);
     }
 
     static GameObject Make(string name, Vector3 position, Transform parent = null)
@@ -153,6 +155,7 @@ public static class Scenes
         player.tag = "Player";
         player.AddComponent<Rigidbody>();
         Box(player, new Vector3(3, 2, 5));
+        game.playerBoat = player;
         PlayerBoatScript sailing = player.AddComponent<PlayerBoatScript>();
         sailing.textBoardPrompt = Label("Board Prompt", "Press Return to board", null, false).gameObject;
         sailing.gameManager = manager;
@@ -187,5 +190,147 @@ public static class Scenes
         GameObject rock = Make("Rock", new Vector3(-30, 0, 30));
         rock.tag = "Obstacle";
         Box(rock, new Vector3(4, 4, 4), false);
+    }
+
+    static GameObject MarkCube(string name, bool isGood, float x, GameObject camera, GameObject manager)
+    {
+        GameObject cube = Make(name, new Vector3(x, -0.5f, 2), camera.transform);
+        Box(cube, Vector3.one * 0.3f, false);
+        markCubeScript mark = cube.AddComponent<markCubeScript>();
+        mark.isGoodMarkCube = isGood;
+        mark.gameManager = manager;
+        cube.SetActive(false);
+        return cube;
+    }
+
+    // An arrow and its cube, both taking clicks; each turns the camera by angle about axis.
+    static ArrowScript[] Arrow(string name, Vector3 position, Vector3 axis, float angle, GameObject camera)
+    {
+        GameObject arrow = Make(name, position, camera.transform);
+        GameObject cube = Make(name + " Cube", Vector3.zero, arrow.transform);
+        var scripts = new ArrowScript[2];
+        int i = 0;
+        foreach (GameObject part in new[] { arrow, cube })
+        {
+            Box(part, Vector3.one * 0.2f, false);
+            ArrowScript script = scripts[i++] = part.AddComponent<ArrowScript>();
+            script.axis = axis;
+            script.rotationAngle = angle;
+            script.mainCamera = camera;
+        }
+        return scripts;
+    }
+
+    static void Location(string name, float x, float z, GameObject camera, Transform locations)
+    {
+        GameObject location = Make(name, new Vector3(x, 0.1f, z), locations);
+        location.AddComponent<Renderer>();
+        Box(location, new Vector3(1, 0.1f, 1), false);
+        InspectionLocationScript script = location.AddComponent<InspectionLocationScript>();
+        script.mainCamera = camera;
+        script.startColour = new Texture { name = "Location" };
+        script.flashColour = new Texture { name = "Location Flash" };
+    }
+
+    // An item of cargo: a collider, a Pivot child, and objectType 1 for legal or -1 for a pest.
+    static GameObject Item(string name, Transform parent, Vector3 position, int objectType, Vector4 layoutTypes, GameObject camera)
+    {
+        GameObject item = Make(name, position, parent);
+        Box(item, new Vector3(0.5f, 0.3f, 0.5f), false);
+        Make("Pivot", new Vector3(0, 0.15f, 0), item.transform);
+        InspectObjectScript script = item.AddComponent<InspectObjectScript>();
+        script.mainCamera = camera;
+        script.objectType = objectType;
+        script.layoutTypes = layoutTypes;
+        return item;
+    }
+
+    static void Inspection()
+    {
+        GameObject manager = Make("GameManager", Vector3.zero);
+        InspectionStageScript stage = manager.AddComponent<InspectionStageScript>();
+        InspectionGameManagerScript game = manager.AddComponent<InspectionGameManagerScript>();
+        ButtonsScript book = manager.AddComponent<ButtonsScript>();
+
+        GameObject camera = Make("Main Camera", new Vector3(0, 6, -8));
+        camera.transform.rotation = Quaternion.Euler(30, 0, 0);
+        camera.AddComponent<InspectionCameraScript>();
+        stage.main_camera = camera;
+        Make("InspectObjectPos", new Vector3(0, 0, 2), camera.transform);
+        stage.markCubeGood = MarkCube("Legal Cube", true, -1, camera, manager);
+        stage.markCubeBad = MarkCube("Illegal Cube", false, 1, camera, manager);
+        ArrowScript[] up = Arrow("Up Arrow", new Vector3(0, 1, 3), Vector3.right, -15, camera);
+        ArrowScript[] down = Arrow("Down Arrow", new Vector3(0, -1, 3), Vector3.right, 15, camera);
+        ArrowScript[] left = Arrow("Left Arrow", new Vector3(-2, 0, 3), Vector3.up, -90, camera);
+        ArrowScript[] right = Arrow("Right Arrow", new Vector3(2, 0, 3), Vector3.up, 90, camera);
+        foreach (ArrowScript arrow in new[] { up, down, left, right }.SelectMany(a => a))
+        {
+            arrow.upArr = up[0].gameObject;
+            arrow.upCb = up[1].gameObject;
+            arrow.dwnArr = down[0].gameObject;
+            arrow.dwnCb = down[1].gameObject;
+        }
+
+        stage.legalText = Label("Legal Text", "Legal", null, false).gameObject;
+        stage.illegalText = Label("Illegal Text", "Illegal", null, false).gameObject;
+        stage.alertText = Label("Alert Text", "This item has already been marked");
+        stage.alertText.color = new Color(1, 1, 1, 0);
+        stage.scoreAlertText = Label("Score Alert Text", "");
+        stage.scoreAlertText.color = new Color(1, 1, 1, 0);
+        game.textPause = Label("Pause Text", "Paused", null, false).gameObject;
+        game.textGameOver = Label("Game Over Text", "Game Over", null, false).gameObject;
+
+        stage.locations = Make("Locations", Vector3.zero);
+        Location("Bow Location", 0, 3, camera, stage.locations.transform);
+        Location("Stern Location", 0, -3, camera, stage.locations.transform);
+
+        // The boarded boat in the depths that InspectionStageScript walks: boat, direction, height, item.
+        stage.boardedBoat = Make("Boarded Boat", Vector3.zero);
+        Transform hull = Make("Hull", Vector3.zero, stage.boardedBoat.transform).transform;
+        Transform port = Make("Port Side", new Vector3(-2, 0, 0), hull).transform;
+        Transform portDeck = Make("Port Deck", new Vector3(0, 0.5f, 0), port).transform;
+        Item("Abalone", portDeck, new Vector3(0, 0, 1), 1, new Vector4(1, 2, -1, -1), camera);
+        Item("GreenCrab", portDeck, new Vector3(0, 0, -1), -1, new Vector4(1, 2, -1, -1), camera);
+        GameObject crate = Make("Crate For Layouts 3 And 4", new Vector3(0, 0.5f, 2), port);
+        crate.AddComponent<InspectionContainerScript>().layoutTypes = new Vector4(3, 4, -1, -1);
+        Item("Abalone (2)", crate.transform, new Vector3(0, 0.2f, 0), 1, new Vector4(3, 4, -1, -1), camera);
+        Item("Seastar", crate.transform, new Vector3(0, 0.2f, 0.5f), -1, new Vector4(3, 4, -1, -1), camera);
+        Transform starboard = Make("Starboard Side", new Vector3(2, 0, 0), hull).transform;
+        Transform starboardDeck = Make("Starboard Deck", new Vector3(0, 0.5f, 0), starboard).transform;
+        GameObject esky = Make("Esky", new Vector3(0, 0, 2), starboardDeck);
+        Box(esky, Vector3.one, false);
+        GameObject lid = Make("Esky Lid", new Vector3(0, 0.5f, 0), esky.transform);
+        Box(lid, new Vector3(1, 0.1f, 1), false);
+        lid.AddComponent<EskyLidScript>();
+        Item("Abalone (3)", starboardDeck, new Vector3(0, 0, 0), 1, new Vector4(1, 2, 3, 4), camera);
+        GameObject seastar = Item("Seastar (2)", starboardDeck, new Vector3(0, 0, -1), -1, new Vector4(1, 2, 3, 4), camera);
+        GameObject model = Make("Seastar Model", Vector3.zero, seastar.transform);
+        Box(model, new Vector3(0.8f, 0.2f, 0.8f), false).center = new Vector3(0, 0.1f, 0);
+        model.AddComponent<modelScript>();
+        Make("Test Object", Vector3.zero).AddComponent<TestObjectScript>();
+
+        GameObject exit = Make("Exit Boat", new Vector3(0, 0, -4));
+        Box(exit, Vector3.one, false);
+        exit.AddComponent<ExitInspectionScript>();
+
+        GameObject closed = Make("Closed Book", Vector3.zero);
+        book.bookClosed = closed;
+        book.viewBookButton = UIButton("Open Book", "Open Book", closed.transform);
+        book.bookOpen = Make("Book Open", Vector3.zero);
+        Transform open = book.bookOpen.transform;
+        book.closeBookButton = UIButton("Close Book", "Close Book", open);
+        book.switchResButton = UIButton("Switch Style", "Switch to low-poly images", open);
+        book.nextPageButton = UIButton("Next Page", "Next", open);
+        book.prevPageButton = UIButton("Previous Page", "Previous", open);
+        book.infoButton = UIButton("More Information", "More Information", open);
+        book.marineImage = Make("Book Image", Vector3.zero, open).AddComponent<Image>();
+        book.bookText = Label("Book Text", "", open);
+        book.gameManager = manager;
+        book.bookOpen.SetActive(false);
+        CopyOpenBook copy = closed.AddComponent<CopyOpenBook>();
+        copy.openBookImage = book.marineImage;
+        copy.openBookText = book.bookText;
+        copy.closedBookImage = Make("Closed Book Image", Vector3.zero, closed.transform).AddComponent<Image>();
+        copy.closedBookText = Label("Closed Book Text", "", closed.transform);
     }
 }

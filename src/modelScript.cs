@@ -1,15 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Copies this object's BoxCollider shape onto the first BoxCollider found on itself or a parent,
-/// every frame. GetComponentInParent checks this object first, so if this object has its own
-/// BoxCollider, it copies onto itself.
+/// Copies this object's BoxCollider shape onto the first BoxCollider found on a parent, every
+/// frame. The search starts at the parent, since GetComponentInParent checks its own object first.
 /// </summary>
 public class modelScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		BoxCollider childBox = gameObject.GetComponent<BoxCollider>();
-		BoxCollider parentbox = gameObject.GetComponentInParent<BoxCollider>();
+		BoxCollider parentbox = transform.parent.GetComponentInParent<BoxCollider>();
 		parentbox.size = childBox.size;
 		parentbox.center = childBox.center;
 	}
@@ -17,7 +16,7 @@ public class modelScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		BoxCollider childBox = gameObject.GetComponent<BoxCollider>();
-		BoxCollider parentbox = gameObject.GetComponentInParent<BoxCollider>();
+		BoxCollider parentbox = transform.parent.GetComponentInParent<BoxCollider>();
 		parentbox.size = childBox.size;
 		parentbox.center = childBox.center;
 	}

@@ -11,7 +11,7 @@ static class Game
 {
     static Game() => Scenes.Register();
 
-    public static void Start(string scene)
+    public static void Start(string scene, System.Action before = null)
     {
         Host.Load(scene);
         Global.timeInDay = 30f;
@@ -31,6 +31,7 @@ static class Game
         Application.platform = RuntimePlatform.LinuxPlayer;
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
         UnityEngine.Random.InitState(7);
+        before?.Invoke();
         Engine.Frame();
     }
 

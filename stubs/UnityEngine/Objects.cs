@@ -8,8 +8,15 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string ownName;
         internal bool destroyed;
+
+        // A component's name is its object's, as in Unity.
+        public string name
+        {
+            get => this is Component c ? c.gameObject.ownName : ownName;
+            set { if (this is Component c) c.gameObject.ownName = value; else ownName = value; }
+        }
 
         static bool Dead(Object o) => o is null || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
