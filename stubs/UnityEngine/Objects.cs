@@ -1,5 +1,4 @@
 // A stand-in for the Unity engine: objects, components and the transform hierarchy.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,12 +26,11 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = GameObject.Copy(source, parent);
-            copy.name = source.name + "(Clone)";
+            GameObject copy = GameObject.Copy((GameObject)(Object)original, parent);
+            copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy as T ?? (T)(Object)copy.GetComponent(original.GetType());
+            return (T)(Object)copy;
         }
 
         public static void Destroy(Object obj) => Engine.toDestroy.Add(obj);
@@ -77,7 +75,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-        internal Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
         public T GetComponentInChildren<T>()
         {
