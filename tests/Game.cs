@@ -40,4 +40,14 @@ static class Game
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static void Click(string name) => Host.Click(Find(name));
     public static bool Button(string name) => Host.PressButton(Find(name));
+
+    /// <summary>What the action prints to the console.</summary>
+    public static string Printed(System.Action action)
+    {
+        var output = new StringWriter();
+        System.Console.SetOut(output);
+        action();
+        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        return output.ToString();
+    }
 }

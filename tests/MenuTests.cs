@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,11 +70,7 @@ public class MenuTests
     {
         Game.Start("Menu");
         Assert.Equal("Marine Life Patrol", Game.Get<Text>("Text Package Title").text);
-        var output = new StringWriter();
-        Console.SetOut(output);
-        Game.Button("Asset Name");
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        Assert.Contains("OpenURL www.unity3d.com", output.ToString());
+        Assert.Contains("OpenURL www.unity3d.com", Game.Printed(() => Game.Button("Asset Name")));
     }
 
     [Fact]
@@ -96,15 +91,12 @@ public class MenuTests
     public void TypedLinesDriveTheProgramAndLookPrintsTheScene()
     {
         Game.Start("Menu");
-        var output = new StringWriter();
-        Console.SetOut(output);
-        Host.Run(new StringReader("hover Start\nlook\nfly away\nclick Nothing Here\nclick Start\nlook\n"));
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-        string[] lines = output.ToString().Split('\n');
+        string output = Game.Printed(() => Host.Run(new StringReader("hover Start\nlook\nfly away\nclick Nothing Here\nclick Start\nlook\n")));
+        string[] lines = output.Split('\n');
         Assert.StartsWith("scene Menu, time scale 1, screen 1024x768 windowed", lines[0]);
         Assert.Contains(lines, l => l.Contains("Start (0.00, 3.00, 0.00) y 0.0 colour (0.50, 0.50, 0.50, 1.00)"));
-        Assert.Contains("unknown command: fly", output.ToString());
-        Assert.Contains("no object named Nothing Here", output.ToString());
-        Assert.Contains("scene Transition", output.ToString());
+        Assert.Contains("unknown command: fly", output);
+        Assert.Contains("no object named Nothing Here", output);
+        Assert.Contains("scene Transition", output);
     }
 }
