@@ -135,6 +135,8 @@ public static class Scenes
     static void BoatChase()
     {
         Make("WaterPlane", Vector3.zero).transform.localScale = new Vector3(20, 1, 20);
+        // Made before the game manager, so that in a frame with Escape the manager's resets run last.
+        GameObject player = Make("PlayerBoat", Vector3.zero);
 
         GameObject manager = Make("GameManager", Vector3.zero);
         GameManagerScript game = manager.AddComponent<GameManagerScript>();
@@ -151,7 +153,6 @@ public static class Scenes
         hud.daysPassedText = Label("Days Passed", "");
         hud.highScoreText = Label("High Score", "");
 
-        GameObject player = Make("PlayerBoat", Vector3.zero);
         player.tag = "Player";
         player.AddComponent<Rigidbody>();
         Box(player, new Vector3(3, 2, 5));

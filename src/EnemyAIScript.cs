@@ -142,8 +142,8 @@ public class EnemyAIScript : MonoBehaviour {
             position.x = Random.Range((7.0f - waterSize.x), (waterSize.x - 7.0f));
         }
         if(Mathf.Abs(position.x) >= waterSize.x) {
-            // Pushes x a further 7 outward on whichever side it crossed.
-            position.x += Mathf.Sign(position.x) * 7.0f;
+            // Shifts x 7 back inside on whichever side it crossed.
+            position.x -= Mathf.Sign(position.x) * 7.0f;
         }
         // Keeps the boat level and on the y = 0 plane.
         rotation.x = 0;

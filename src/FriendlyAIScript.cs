@@ -204,11 +204,10 @@ public class FriendlyAIScript : MonoBehaviour
             position.x = Random.Range(7 - waterSize.x, waterSize.x - 7);
         }
 
-        // Pushes x outward by 7 in the direction it already lies, so the boat moves further past
-        // the side edge.
+        // Shifts x 7 back inside on whichever side it crossed.
         if (Mathf.Abs(position.x) >= waterSize.x) // If boat goes out of area to the side, shift it sideways
         {
-            position.x += Mathf.Sign(position.x) * 7;
+            position.x -= Mathf.Sign(position.x) * 7;
         }
 
         // Keeps the boat flat on the water plane whatever physics has done to its tilt or height.

@@ -141,6 +141,8 @@ public class GameManagerScript : MonoBehaviour
 
             Global.timeInDay = 30f;
 
+            Time.timeScale = 1;
+
             Global.boatLayoutType = -1;
 
             Global.boatsInvestigated = 0;
@@ -158,8 +160,7 @@ public class GameManagerScript : MonoBehaviour
             Global.playerBoatTransforms = new Vector3[2];
         }
 
-        // Uses greater-than, so the game ends only after numOfDaysPerGame + 1 day rollovers.
-        if (Global.numOfDaysPassed > Global.numOfDaysPerGame)
+        if (Global.numOfDaysPassed >= Global.numOfDaysPerGame)
         {
             EndTheGame();
         }

@@ -9,8 +9,7 @@ public class InspectionGameManagerScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The inspection scene runs at half speed, so days pass at half the rate there. A pause
-        // and resume sets the scale to 1, not 0.5.
+        // The inspection scene runs at half speed, so days pass at half the rate there.
         Time.timeScale = 0.5f;
     }
 
@@ -30,7 +29,7 @@ public class InspectionGameManagerScript : MonoBehaviour
         {
             if (Time.timeScale == 0)
             {
-                Time.timeScale = 1;
+                Time.timeScale = 0.5f;
                 textPause.SetActive(false);
             }
             else
@@ -47,6 +46,8 @@ public class InspectionGameManagerScript : MonoBehaviour
             Global.dayTimePassed = 0f;
 
             Global.timeInDay = 30f;
+
+            Time.timeScale = 1;
 
             Global.boatLayoutType = -1;
 
@@ -66,7 +67,7 @@ public class InspectionGameManagerScript : MonoBehaviour
         }
 
         // Same end rule as the main scene manager; the two must be kept the same.
-        if (Global.numOfDaysPassed > Global.numOfDaysPerGame)
+        if (Global.numOfDaysPassed >= Global.numOfDaysPerGame)
         {
             EndTheGame();
         }

@@ -28,11 +28,7 @@ public class PlayerBoatScript : MonoBehaviour {
 	private float timeDrifted;							//time drifted keeps track of how much time is spent drifting
 	private float timeAccelerated;						//time accelerated keeps track of how much time is spent accelerating to max speed
 	private float timeReversed;							//time reversed keeps track of how much time is spent reversing to max reverse
-	/// <summary>
-	/// This timer is static, so it keeps running totals across scene loads, such as the trip to the
-	/// Inspection scene. It resets only in OnTriggerExit.
-	/// </summary>
-	private static float timePlayerOutsideBoundary;		//time outside boundary keeps track of how much time has been spent outside boundary
+	private float timePlayerOutsideBoundary;		//time outside boundary keeps track of how much time has been spent outside boundary
 
 	private Vector2 previousMovement;					//save the previous movement of the boat (used for accurate drifting)
 

@@ -58,10 +58,11 @@ public class BoatChaseTests
         Host.Wait(0.2f);
         Assert.True(Manager.textGameOver.activeSelf);
         Assert.Equal(0f, Time.timeScale);
-        Player.position = Vector3.zero;
-        Engine.Frame();
 
-        Game.Start("BoatChase");
+        Host.Press("escape");
+        Host.Load("BoatChase");
+        Engine.Frame();
+        Assert.False(Manager.textGameOver.activeSelf);
         Player.position = new Vector3(0, 0, 110);
         Engine.Frame();
         Assert.True(Manager.textGameOver.activeSelf);
@@ -91,6 +92,13 @@ public class BoatChaseTests
         Engine.Frame();
         Assert.InRange(boat.position.z, 93f, 107f);
 
+        Transform friendly = Manager.friendlyBoatParent.transform.GetChild(0);
+        boat.position = new Vector3(100.5f, 0, 0);
+        friendly.position = new Vector3(-100.5f, 0, 0);
+        Engine.Frame();
+        Assert.InRange(boat.position.x, 90f, 99f);
+        Assert.InRange(friendly.position.x, -99f, -90f);
+
         Host.Wait(20);
         int quiet = enemies.childCount - 12;
         Global.boatsInvestigated = 30;
@@ -116,13 +124,15 @@ public class BoatChaseTests
         Host.Wait(0.2f);
         Assert.Equal("1 / 5", Game.Get<Text>("Days Passed").text);
 
-        Host.Wait(10);
+        Host.Wait(7.82f);
+        Assert.False(Manager.textGameOver.activeSelf);
+        Assert.Equal("4 / 5", Game.Get<Text>("Days Passed").text);
+        Host.Wait(0.2f);
         Assert.True(Manager.textGameOver.activeSelf);
         Assert.Equal("5 / 5", Game.Get<Text>("Days Passed").text);
 
         Host.Press("escape");
-        Assert.Equal("Menu", Game.Scene);
-        Time.timeScale = 1;
+        Assert.Equal(("Menu", 1f), (Game.Scene, Time.timeScale));
         Host.Load("BoatChase");
         Host.Wait(0.1f);
         Assert.Equal("50", Game.Get<Text>("High Score").text);

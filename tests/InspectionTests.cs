@@ -166,6 +166,8 @@ public class InspectionTests
     {
         Board();
         Assert.Equal(1, Global.boatsInvestigated);
+        Host.Press("space");
+        Host.Press("space");
         float day = Global.dayTimePassed;
         Host.Wait(1);
         Assert.Equal(day + 0.5f, Global.dayTimePassed, 3);
