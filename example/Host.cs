@@ -72,12 +72,13 @@ public static class Host
             Engine.Frame();
     }
 
-    /// <summary>Holds the keys, Unity's names joined by +, for that long.</summary>
+    /// <summary>Holds the keys, Unity's names joined by +, for that long, then one frame with them up.</summary>
     public static void Hold(string keys, float seconds)
     {
         Engine.keys.UnionWith(keys.Split('+'));
         Wait(seconds);
         Engine.keys.Clear();
+        Engine.Frame();
     }
 
     /// <summary>One frame with the key down, then one with it up.</summary>
@@ -119,11 +120,11 @@ public static class Host
         Console.WriteLine($"scene {SceneManager.GetActiveScene().name}, time scale {Time.timeScale}, screen {Screen.width}x{Screen.height} {(Screen.fullScreen ? "full screen" : "windowed")}");
         foreach (GameObject o in Engine.InScene)
         {
-            string line = $"  {o.name} {o.transform.position} y {o.transform.rotation.eulerAngles.y:0.0}";
+            string line = $"  {o.name} {o.transform.position} angles {o.transform.rotation.eulerAngles}";
             Text text = o.GetComponent<Text>();
             Image image = o.GetComponent<Image>();
             Renderer renderer = o.GetComponent<Renderer>();
-            if (text != null) line += $" text \"{text.text}\"";
+            if (text != null) line += $" text \"{text.text}\" colour {text.color}";
             if (image != null) line += " sprite " + (image.sprite ? image.sprite.name : "none");
             if (renderer != null)
             {

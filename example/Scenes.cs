@@ -277,7 +277,7 @@ public static class Scenes
         stage.alertText = Label("Alert Text", "This item has already been marked");
         stage.alertText.color = new Color(1, 1, 1, 0);
         stage.scoreAlertText = Label("Score Alert Text", "");
-        stage.scoreAlertText.color = new Color(1, 1, 1, 0);
+        stage.scoreAlertText.color = new Color(0, 0, 0, 0);
         game.textPause = Label("Pause Text", "Paused", null, false).gameObject;
         game.textGameOver = Label("Game Over Text", "Game Over", null, false).gameObject;
 
@@ -290,12 +290,14 @@ public static class Scenes
         Transform hull = Make("Hull", Vector3.zero, stage.boardedBoat.transform).transform;
         Transform port = Make("Port Side", new Vector3(-2, 0, 0), hull).transform;
         Transform portDeck = Make("Port Deck", new Vector3(0, 0.5f, 0), port).transform;
-        Item("Abalone", portDeck, new Vector3(0, 0, 1), 1, new Vector4(1, 2, -1, -1), camera);
-        Item("GreenCrab", portDeck, new Vector3(0, 0, -1), -1, new Vector4(1, 2, -1, -1), camera);
-        GameObject crate = Make("Crate For Layouts 3 And 4", new Vector3(0, 0.5f, 2), port);
-        crate.AddComponent<InspectionContainerScript>().layoutTypes = new Vector4(3, 4, -1, -1);
-        Item("Abalone (2)", crate.transform, new Vector3(0, 0.2f, 0), 1, new Vector4(3, 4, -1, -1), camera);
-        Item("Seastar", crate.transform, new Vector3(0, 0.2f, 0.5f), -1, new Vector4(3, 4, -1, -1), camera);
+        // Each layout from 1 to 12 has one legal item and one pest: on the port deck 1, 2, 5 and 6,
+        // in the crate 3, 4, 7 and 8, on the starboard deck 9 to 12.
+        Item("Abalone", portDeck, new Vector3(0, 0, 1), 1, new Vector4(1, 2, 5, 6), camera);
+        Item("GreenCrab", portDeck, new Vector3(0, 0, -1), -1, new Vector4(1, 2, 5, 6), camera);
+        GameObject crate = Make("Crate For Layouts 3, 4, 7 And 8", new Vector3(0, 0.5f, 2), port);
+        crate.AddComponent<InspectionContainerScript>().layoutTypes = new Vector4(3, 4, 7, 8);
+        Item("Abalone (2)", crate.transform, new Vector3(0, 0.2f, 0), 1, new Vector4(3, 4, 7, 8), camera);
+        Item("Seastar", crate.transform, new Vector3(0, 0.2f, 0.5f), -1, new Vector4(3, 4, 7, 8), camera);
         Transform starboard = Make("Starboard Side", new Vector3(2, 0, 0), hull).transform;
         Transform starboardDeck = Make("Starboard Deck", new Vector3(0, 0.5f, 0), starboard).transform;
         GameObject esky = Make("Esky", new Vector3(0, 0, 2), starboardDeck);
@@ -303,8 +305,8 @@ public static class Scenes
         GameObject lid = Make("Esky Lid", new Vector3(0, 0.5f, 0), esky.transform);
         Box(lid, new Vector3(1, 0.1f, 1), false);
         lid.AddComponent<EskyLidScript>();
-        Item("Abalone (3)", starboardDeck, new Vector3(0, 0, 0), 1, new Vector4(1, 2, 3, 4), camera);
-        GameObject seastar = Item("Seastar (2)", starboardDeck, new Vector3(0, 0, -1), -1, new Vector4(1, 2, 3, 4), camera);
+        Item("Abalone (3)", starboardDeck, new Vector3(0, 0, 0), 1, new Vector4(9, 10, 11, 12), camera);
+        GameObject seastar = Item("Seastar (2)", starboardDeck, new Vector3(0, 0, -1), -1, new Vector4(9, 10, 11, 12), camera);
         GameObject model = Make("Seastar Model", Vector3.zero, seastar.transform);
         Box(model, new Vector3(0.8f, 0.2f, 0.8f), false).center = new Vector3(0, 0.1f, 0);
         model.AddComponent<modelScript>();

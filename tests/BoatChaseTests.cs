@@ -77,6 +77,7 @@ public class BoatChaseTests
 
         Transform boat = enemies.GetChild(0), other = enemies.GetChild(1);
         boat.position = new Vector3(50, 0, -50);
+        boat.rotation = Quaternion.identity;
         Engine.Frame();
         Assert.InRange(boat.rotation.eulerAngles.y, 358.9f, 359.1f);
 

@@ -9,11 +9,15 @@ using Xunit;
 /// <summary>Starts a scene of the example from a fresh game state, as the program does.</summary>
 static class Game
 {
-    static Game() => Scenes.Register();
+    static Game()
+    {
+        Scenes.Register();
+        SceneManager.AddBuilder("Empty", () => { });
+    }
 
     public static void Start(string scene, System.Action before = null)
     {
-        Host.Load(scene);
+        Host.Load("Empty");
         Global.timeInDay = 30f;
         Global.dayTimePassed = 0f;
         Global.boatLayoutType = -1;
@@ -32,6 +36,7 @@ static class Game
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Path.GetRandomFileName());
         UnityEngine.Random.InitState(7);
         before?.Invoke();
+        Host.Load(scene);
         Engine.Frame();
     }
 

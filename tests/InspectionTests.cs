@@ -43,19 +43,15 @@ public class InspectionTests
     [Fact]
     public void OnlyTheCargoOfTheBoatsLayoutStaysAndAFriendlyBoatCarriesNoPests()
     {
-        Game.Start("Inspection", () => Global.boatLayoutType = -1);
-        Engine.Frame();
-        string[] enemyCargo = { "Abalone", "GreenCrab", "Abalone (3)", "Seastar (2)" };
-        Assert.All(enemyCargo, name => Assert.NotNull(Game.Find(name)));
-        Assert.Null(Game.Find("Crate For Layouts 3 And 4"));
-        Assert.Null(Game.Find("Test Object"));
+        Game.Start("Inspection", () => Global.boatLayoutType = -9);
+        Assert.All(new[] { "Abalone (3)", "Seastar (2)" }, name => Assert.NotNull(Game.Find(name)));
+        Assert.All(new[] { "Abalone", "GreenCrab", "Crate For Layouts 3, 4, 7 And 8", "Test Object" }, name => Assert.Null(Game.Find(name)));
         Assert.Same(Game.Find("GameManager"), Game.Get<InspectObjectScript>("Seastar (2)").gameManager);
         Assert.Equal(new Vector3(0.8f, 0.2f, 0.8f), Game.Get<BoxCollider>("Seastar (2)").size);
 
         Game.Start("Inspection", () => Global.boatLayoutType = 3);
-        Engine.Frame();
-        Assert.All(new[] { "Crate For Layouts 3 And 4", "Abalone (2)", "Abalone (3)" }, name => Assert.NotNull(Game.Find(name)));
-        Assert.All(new[] { "Seastar", "Seastar (2)", "Abalone", "GreenCrab" }, name => Assert.Null(Game.Find(name)));
+        Assert.All(new[] { "Crate For Layouts 3, 4, 7 And 8", "Abalone (2)" }, name => Assert.NotNull(Game.Find(name)));
+        Assert.All(new[] { "Seastar", "Seastar (2)", "Abalone (3)", "Abalone", "GreenCrab" }, name => Assert.Null(Game.Find(name)));
     }
 
     [Fact]
@@ -104,13 +100,14 @@ public class InspectionTests
         Assert.Equal((45, 1, "+ 40"), (Global.score, Global.pestsIdentified, ScoreAlert.text));
         Assert.Null(Game.Find("GreenCrab"));
 
+        Game.Start("Inspection", () => Global.boatLayoutType = -9);
         Game.Click("Seastar (2)");
         Game.Click("Legal Cube");
-        Assert.Equal((-15, "- 60", 1f, 0f), (Global.score, ScoreAlert.text, ScoreAlert.color.r, ScoreAlert.color.g));
+        Assert.Equal((-60, "- 60", 1f, 0f), (Global.score, ScoreAlert.text, ScoreAlert.color.r, ScoreAlert.color.g));
 
         Game.Click("Abalone (3)");
         Game.Click("Illegal Cube");
-        Assert.Equal((-35, 1, "- 20"), (Global.score, Global.pestsIdentified, ScoreAlert.text));
+        Assert.Equal((-80, 0, "- 20"), (Global.score, Global.pestsIdentified, ScoreAlert.text));
         Assert.Null(Game.Find("Abalone (3)"));
     }
 

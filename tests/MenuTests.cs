@@ -91,12 +91,15 @@ public class MenuTests
     public void TypedLinesDriveTheProgramAndLookPrintsTheScene()
     {
         Game.Start("Menu");
-        string output = Game.Printed(() => Host.Run(new StringReader("hover Start\nlook\nfly away\nclick Nothing Here\nclick Start\nlook\n")));
+        string output = Game.Printed(() => Host.Run(new StringReader("hover Start\nlook\nfly away\nclick Nothing Here\nclick Start\nlook\nscene BookScene\nlook\nscene Inspection\nlook\n")));
         string[] lines = output.Split('\n');
         Assert.StartsWith("scene Menu, time scale 1, screen 1024x768 windowed", lines[0]);
-        Assert.Contains(lines, l => l.Contains("Start (0.00, 3.00, 0.00) y 0.0 colour (0.50, 0.50, 0.50, 1.00)"));
+        Assert.Contains(lines, l => l.Contains("Start (0.00, 3.00, 0.00) angles (0.00, 0.00, 0.00) colour (0.50, 0.50, 0.50, 1.00)"));
         Assert.Contains("unknown command: fly", output);
         Assert.Contains("no object named Nothing Here", output);
         Assert.Contains("scene Transition", output);
+        string page = File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "MarineLife", "Abalone.txt"));
+        Assert.Contains($"Book Text (0.00, 0.00, 0.00) angles (0.00, 0.00, 0.00) text \"{page}\" colour (1.00, 1.00, 1.00, 1.00)", output);
+        Assert.Contains("Main Camera (0.00, 6.00, -8.00) angles (30.00, 0.00, 0.00)", output);
     }
 }

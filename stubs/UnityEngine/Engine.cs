@@ -44,25 +44,36 @@ namespace UnityEngine
             keysDown = new HashSet<string>(keys.Except(lastKeys));
             mouseDown = mouseButton && !lastButton;
 
-            foreach (MonoBehaviour b in Behaviours())
-                if (!b.started && b.isActiveAndEnabled)
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
+            Start();
             Mouse();
             Triggers();
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.isActiveAndEnabled)
                     Call(b, "Update");
 
-            foreach (Object o in toDestroy.ToList())
-                Remove(o);
-            toDestroy.Clear();
+            RemoveDestroyed();
             Screen.EndOfFrame();
             lastKeys = new HashSet<string>(keys);
             lastButton = mouseButton;
             SceneManagement.SceneManager.EndOfFrame();
+        }
+
+        // Each frame, and as a new scene loads (with RemoveDestroyed), so a scene is first seen after its Start.
+        internal static void Start()
+        {
+            foreach (MonoBehaviour b in Behaviours())
+                if (!b.started && b.isActiveAndEnabled)
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+        }
+
+        internal static void RemoveDestroyed()
+        {
+            foreach (Object o in toDestroy.ToList())
+                Remove(o);
+            toDestroy.Clear();
         }
 
         static List<MonoBehaviour> Behaviours() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>().ToList()).ToList();
@@ -382,6 +393,8 @@ namespace UnityEngine.SceneManagement
             next = null;
             Engine.ClearScene();
             builders[active]();
+            Engine.Start();
+            Engine.RemoveDestroyed();
         }
     }
 }
