@@ -96,9 +96,10 @@ public class EnemyAIScript : MonoBehaviour {
             // Heading plus bearing minus 90, wrapped into -180..180. Its sign picks the turn
             // direction.
             float siteRotation = rotation.y + theta - 90.0f;
-            if (siteRotation > 180.0f) {
+            while (siteRotation > 180.0f) {
                 siteRotation -= 360.0f;
-            } else if (siteRotation < -180.0f) {
+            }
+            while (siteRotation < -180.0f) {
                 siteRotation += 360.0f;
             }
             // Turns only while the object lies within safetyAngle of the bow.
@@ -114,9 +115,10 @@ public class EnemyAIScript : MonoBehaviour {
         } else if (target){
             float safetyBuffer = CalculateAngleToObject(target.gameObject, out theta);
             float siteRotation = rotation.y + theta - 90.0f;
-            if (siteRotation > 180.0f) {
+            while (siteRotation > 180.0f) {
                 siteRotation -= 360.0f;
-            } else if (siteRotation < -180.0f) {
+            }
+            while (siteRotation < -180.0f) {
                 siteRotation += 360.0f;
             }
             // Opposite sign to the avoidance turn, so the boat turns toward the target.

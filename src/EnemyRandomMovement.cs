@@ -33,11 +33,11 @@ public class EnemyRandomMovement : MonoBehaviour {
 	void Movement() {
         //re-set the boat to the other side when it goes too far
         if (Mathf.Abs(position.x) > maxXmagnitude) {
-            // Mirrors across the origin: with a limit of 100, x 101 becomes -101.
-            position.x *= -1.0f;
+            // Wraps to the other side: with a limit of 100, x 101 becomes -99.
+            position.x -= Mathf.Sign(position.x) * 2.0f * maxXmagnitude;
         }
         if (Mathf.Abs(position.z) > maxZmagnitude) {
-            position.z *= -1.0f;
+            position.z -= Mathf.Sign(position.z) * 2.0f * maxZmagnitude;
         }
 
         if (!isRotating) {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[ExecuteInEditMode]
 public class FriendlyAIScript : MonoBehaviour
 {
     public float safetyAngle = 75f;
@@ -129,13 +128,13 @@ public class FriendlyAIScript : MonoBehaviour
             // (object straight ahead) give 0.
             deltaTheta = rotation.y + theta - 90;
 
-            // Wrap into -180..180 so Sign picks the shorter way round; one wrap is enough only
-            // while rotation.y and theta stay within 0..360.
-            if (deltaTheta > 180)
+            // Wrap into -180..180 so Sign picks the shorter way round; with rotation.y and theta
+            // each within 0..360 the sum can be up to 630, which takes two wraps.
+            while (deltaTheta > 180)
             {
                 deltaTheta -= 360;
             }
-            else if (deltaTheta < -180)
+            while (deltaTheta < -180)
             {
                 deltaTheta += 360;
             }
@@ -166,11 +165,11 @@ public class FriendlyAIScript : MonoBehaviour
 
             deltaTheta = rotation.y + theta - 90;
 
-            if (deltaTheta > 180)
+            while (deltaTheta > 180)
             {
                 deltaTheta -= 360;
             }
-            else if (deltaTheta < -180)
+            while (deltaTheta < -180)
             {
                 deltaTheta += 360;
             }

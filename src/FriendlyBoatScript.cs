@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[ExecuteInEditMode]
 public class FriendlyBoatScript : MonoBehaviour
 {
     public float maxXmagnitude = 100;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[ExecuteInEditMode]
 public class GameManagerScript : MonoBehaviour
 {
     public GameObject textPause;
@@ -93,7 +92,8 @@ public class GameManagerScript : MonoBehaviour
         // 0.14(e^((k - 2)/7) - 1) / (k - 2) - 0.007
         // k is the number of boats investigated
         // the base spawn rate is capped at 0.3
-        friendlySpawnRate = Mathf.Min(0.3f, (Mathf.Exp((Global.boatsInvestigated - 2) / 7.0f) - 1) * 0.14f / (Global.boatsInvestigated - 2) - 0.007f);
+        // at k = 2 the fraction is 0 / 0, so its limit 0.14 / 7 = 0.02 is used
+        friendlySpawnRate = Mathf.Min(0.3f, (Global.boatsInvestigated == 2 ? 0.02f : (Mathf.Exp((Global.boatsInvestigated - 2) / 7.0f) - 1) * 0.14f / (Global.boatsInvestigated - 2)) - 0.007f);
 
         if (enemySpawnRate > rand)
         {

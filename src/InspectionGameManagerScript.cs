@@ -1,6 +1,5 @@
 using UnityEngine;
 
-[ExecuteInEditMode]
 public class InspectionGameManagerScript : MonoBehaviour
 {
     public GameObject textPause;

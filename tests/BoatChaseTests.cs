@@ -105,6 +105,10 @@ public class BoatChaseTests
         Global.boatsInvestigated = 30;
         Host.Wait(20);
         Assert.True(enemies.childCount - 12 - quiet > quiet, $"{quiet} then {enemies.childCount - 12 - quiet}");
+
+        Game.Start("BoatChase", () => (Global.boatsInvestigated, Global.timeInDay) = (2, 1000));
+        Host.Wait(400);
+        Assert.True(Manager.friendlyBoatParent.transform.childCount > 1, "no friendly boat came with two boats investigated");
     }
 
     [Fact]

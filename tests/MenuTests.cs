@@ -78,12 +78,15 @@ public class MenuTests
     {
         Game.Start("Menu");
         Transform wrapping = Game.Find("Menu Boat 1").transform, turning = Game.Find("Menu Boat 3").transform;
+        Transform past = Game.Find("Menu Boat 2").transform;
         wrapping.position = new Vector3(99.99f, 0, 0);
-        wrapping.rotation = Quaternion.Euler(0, 90, 0);
+        wrapping.rotation = past.rotation = Quaternion.Euler(0, 90, 0);
+        past.position = new Vector3(101, 0, 0);
         turning.position = new Vector3(99.9f, 0, 0);
         turning.rotation = Quaternion.Euler(0, 90, 0);
         Host.Wait(1);
         Assert.InRange(wrapping.position.x, -100f, -98f);
+        Assert.InRange(past.position.x, -98f, -96f);
         Assert.InRange(turning.position.x, 90f, 97f);
     }
 
