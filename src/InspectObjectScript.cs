@@ -29,7 +29,7 @@ public class InspectObjectScript : MonoBehaviour {
 	private bool activated = false, mouseOver = false, objChecked = false;	//saves whether the object has been selected for review, hovering over the object & whether or not the object has been checked (used to make UI chek available only when applicable etc.)
 
 	/// <summary>
-	/// theta is never read or written in the code shown.
+	/// theta is never read or written.
 	/// </summary>
 	private float theta;
 

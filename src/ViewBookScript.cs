@@ -10,7 +10,7 @@ public class ViewBookScript : MonoBehaviour {
 
 	private bool bookOpen = false;				//bookOpen keeps track of whether or not the book inside the main scene is open (if it isn't then the buttons are deactivated too)
 	/// <summary>
-	/// numOfBookEntries is not read in the code shown.
+	/// numOfBookEntries is never read.
 	/// </summary>
 	private int numOfBookEntries;				//numOfBookEntries keeps track of how many entries are present
 

@@ -11,7 +11,7 @@ public class markCubeScript : MonoBehaviour {
 
 	/// <summary>
 	/// This list is static, so it is shared by both cubes and lives across scene loads. It grows by
-	/// one on every click and is never cleared in the code shown.
+	/// one on every click and is never cleared.
 	/// </summary>
 	private static GameObject[] checkedObjects = new GameObject[0];
 	private GameObject currentObject;
