@@ -36,8 +36,7 @@ public class FriendlyBoatScript : MonoBehaviour
         // Skips the random wobble while paused, so the heading does not drift with time stopped.
         if (Time.timeScale != 0)
         {
-            float rand = Random.Range(-2f, 2f);
-            rotation.y += rand;
+            rotation.y += Random.Range(-2f, 2f);
         }
 
         // Turns 180 every frame while outside the box, so a boat that is still out next frame

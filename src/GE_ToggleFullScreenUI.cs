@@ -41,8 +41,7 @@ public class GE_ToggleFullScreenUI : MonoBehaviour {
 			// The button is made non-interactive, so this branch runs only on the first click.
 			if(gameObject.activeSelf == true){					//Do only on first click if active
 				//This is the first click so get rid of the full screen button
-				Button butt = gameObject.GetComponent<Button>();
-				butt.interactable = false;						//Disable the button's click response
+				gameObject.GetComponent<Button>().interactable = false;						//Disable the button's click response
 					foreach (Transform child in transform) {	//Then enable all children
 						child.gameObject.SetActive(true);		//Show the warning text
 					}
@@ -55,7 +54,7 @@ public class GE_ToggleFullScreenUI : MonoBehaviour {
 			if(Screen.fullScreen == false){
 				Resolution reso = Screen.currentResolution;		//Get the current native monitor resolution
 				// Native monitor size, requested in full screen.
-				Screen.SetResolution(reso.width, Screen.currentResolution.height, true);
+				Screen.SetResolution(reso.width, reso.height, true);
 			}
 			else{
 				// Restores the size stored in Start, windowed.

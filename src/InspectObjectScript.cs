@@ -60,7 +60,7 @@ public class InspectObjectScript : MonoBehaviour {
 		// A negative boatLayoutType removes good items (sign 1 < -1 fails, so only items of sign
 		// -1 survive at -1). A positive or zero layout keeps both kinds, because no sign is below
 		// the layout's sign.
-		if((int)(Mathf.Sign(objectType)) < (int)(Mathf.Sign(Global.boatLayoutType)))	//if the object type sign is lower than that of the boat layout type (e.g. good only and bad only) then destroy the object since its not needed
+		if(Mathf.Sign(objectType) < Mathf.Sign(Global.boatLayoutType))	//if the object type sign is lower than that of the boat layout type (e.g. good only and bad only) then destroy the object since its not needed
 			Destroy(gameObject);
 		// Removes items whose four layout slots all miss the boat's absolute layout. For example
 		// layoutTypes (1,3,-1,-1) survives layout 3 or -3 but not 2.
@@ -130,7 +130,6 @@ public class InspectObjectScript : MonoBehaviour {
 			mouseOver = true;			//then the object has been selected
 			activated = true;
 
-			Vector3 mainCameraAngle = mainCamera.transform.rotation.eulerAngles;			//set mainCameraAngle gameObject equal to the rotation (in vector3 form) of the main camera
 			// This is the pivot's local offset scaled by world scale. It is subtracted after
 			// reparenting so the pivot, not the origin, sits at InspectObjectPosition. For
 			// example, lossyScale 2 and pivot x 0.5 give a shift of 1 on x.
