@@ -78,8 +78,8 @@ public class PlayerBoatScript : MonoBehaviour {
 
 		if(Input.GetKey("w") || Input.GetKey("up")){		//if w or up pressed then move forward				
 			// Heading uses yaw, with sin for x and cos for z, so a yaw of 0 moves along +z.
-			previousMovement.x = moveSpeed * Time.deltaTime * Mathf.Sin(rotation.y * Mathf.PI / 180) * Mathf.Min(timeAccelerated / accelerationTime,1);	//move along x axis based on rotation of boat (sine - opposite) 
-			previousMovement.y = moveSpeed * Time.deltaTime * Mathf.Cos(rotation.y * Mathf.PI / 180) * Mathf.Min(timeAccelerated / accelerationTime,1);	//move along y axis based on rotation of boat (cos - adjacent)
+			previousMovement.x = moveSpeed * Time.deltaTime * Mathf.Sin(rotation.y * Mathf.Deg2Rad) * Mathf.Min(timeAccelerated / accelerationTime,1);	//move along x axis based on rotation of boat (sine - opposite) 
+			previousMovement.y = moveSpeed * Time.deltaTime * Mathf.Cos(rotation.y * Mathf.Deg2Rad) * Mathf.Min(timeAccelerated / accelerationTime,1);	//move along y axis based on rotation of boat (cos - adjacent)
 			position.x += previousMovement.x;	//move the boat on the x axis by the additional movement caused by acceleration
 			position.z += previousMovement.y;	//move the boat on the z axis by the additional movement caused by acceleration
 			// Forward and reverse are exclusive, so switching direction restarts the other ramp
@@ -90,8 +90,8 @@ public class PlayerBoatScript : MonoBehaviour {
 		}
 
 		else if(Input.GetKey("s") || Input.GetKey("down")){		//if s or down pressed then move back
-			previousMovement.x = -1 * reverseSpeed * Time.deltaTime * Mathf.Sin(rotation.y * Mathf.PI / 180) * Mathf.Min(timeReversed / accelerationTime,1);	//move along x axis based on rotation of boat (sine - opposite / opposite for movement)
-			previousMovement.y = -1 * reverseSpeed * Time.deltaTime * Mathf.Cos(rotation.y * Mathf.PI / 180) * Mathf.Min(timeReversed / accelerationTime,1);	//move along z axis based on rotation of boat (cos - adjacent /  opposite for movement)
+			previousMovement.x = -1 * reverseSpeed * Time.deltaTime * Mathf.Sin(rotation.y * Mathf.Deg2Rad) * Mathf.Min(timeReversed / accelerationTime,1);	//move along x axis based on rotation of boat (sine - opposite / opposite for movement)
+			previousMovement.y = -1 * reverseSpeed * Time.deltaTime * Mathf.Cos(rotation.y * Mathf.Deg2Rad) * Mathf.Min(timeReversed / accelerationTime,1);	//move along z axis based on rotation of boat (cos - adjacent /  opposite for movement)
 			position.x += previousMovement.x;	//move the boat on the x axis by the additional movement caused by reversing
 			position.z += previousMovement.y;	//move the boat on the z axis by the additional movement caused by reversing
 			timeDrifted = 0f;					//subtract the drifting effect from the movement
@@ -164,7 +164,7 @@ public class PlayerBoatScript : MonoBehaviour {
 
 			// Bearing from the origin in degrees, measured against the z axis. The branches below
 			// extend it to the range -180 to 180.
-			shipBoundaryProximityAngle = Mathf.Atan2(Mathf.Abs(transform.position.x),Mathf.Abs(transform.position.z))*180/Mathf.PI;	//set shipBoundaryProximityAngle to be equal to the angle between the player boat and the boundary box collider	
+			shipBoundaryProximityAngle = Mathf.Atan2(Mathf.Abs(transform.position.x),Mathf.Abs(transform.position.z))*Mathf.Rad2Deg;	//set shipBoundaryProximityAngle to be equal to the angle between the player boat and the boundary box collider	
 				
 			if(transform.position.x > 0){			//if the boat is to the right of the boundary collider then....(find how many degrees the ship is away from the perfectly perpendicular line to the boundary collider box, used to then find difference from the player boats rotation)
 				if(transform.position.z < 0)
