@@ -43,15 +43,15 @@ public class EnemyAIScript : MonoBehaviour {
 			target = null;
 		}
 		if (target) {
-			int temp = 0;
-			// Linear scan for the nearest target. temp holds the closest index so far.
+			int nearest = 0;
+			// Linear scan for the nearest target. nearest holds the closest index so far.
 			for (int i = 1; i < targets.Length; i++) {
-				float dist = (this.transform.position - targets [temp].transform.position).magnitude;
+				float dist = (this.transform.position - targets [nearest].transform.position).magnitude;
 				if ((this.transform.position - targets [i].transform.position).magnitude < dist) {
-					temp = i;
+					nearest = i;
 				}
 			}
-			target = targets [temp];
+			target = targets [nearest];
 		}
     }
 
@@ -65,14 +65,14 @@ public class EnemyAIScript : MonoBehaviour {
             target = null;
         }
         if (target) {
-            int temp = 0;
+            int nearest = 0;
             for (int i = 1; i < targets.Length; i++) {
-                float dist = (this.transform.position - targets [temp].transform.position).magnitude;
+                float dist = (this.transform.position - targets [nearest].transform.position).magnitude;
                 if ((this.transform.position - targets [i].transform.position).magnitude < dist) {
-                    temp = i;
+                    nearest = i;
                 }
             }
-            target = targets [temp];
+            target = targets [nearest];
         }
         position = this.transform.position;
 		rotation = this.transform.rotation.eulerAngles;
@@ -92,37 +92,37 @@ public class EnemyAIScript : MonoBehaviour {
         float theta;
         if(closeToObstacle) {
             // obj is the last object reported by OnTriggerStay.
-            float safetyBuffer = CalculateAngleToObject(obj.gameObject, out theta);
+            float angleToObj = CalculateAngleToObject(obj.gameObject, out theta);
             // Heading plus bearing minus 90, wrapped into -180..180. Its sign picks the turn
             // direction.
-            float siteRotation = rotation.y + theta - 90.0f;
-            while (siteRotation > 180.0f) {
-                siteRotation -= 360.0f;
+            float deltaTheta = rotation.y + theta - 90.0f;
+            while (deltaTheta > 180.0f) {
+                deltaTheta -= 360.0f;
             }
-            while (siteRotation < -180.0f) {
-                siteRotation += 360.0f;
+            while (deltaTheta < -180.0f) {
+                deltaTheta += 360.0f;
             }
             // Turns only while the object lies within safetyAngle of the bow.
-            if(Mathf.Abs(safetyBuffer) < safetyAngle) {
-                rotation.y += Mathf.Sign(siteRotation) * rotationSpeed * Time.deltaTime;
+            if(Mathf.Abs(angleToObj) < safetyAngle) {
+                rotation.y += Mathf.Sign(deltaTheta) * rotationSpeed * Time.deltaTime;
             }
             // Within 45 degrees of the bow, the boat reverses instead.
-            if (Mathf.Abs(safetyBuffer) <= 45.0f) {
+            if (Mathf.Abs(angleToObj) <= 45.0f) {
                 fwdGear = false;
             } else {
                 fwdGear = true;
             }
         } else if (target){
-            float safetyBuffer = CalculateAngleToObject(target.gameObject, out theta);
-            float siteRotation = rotation.y + theta - 90.0f;
-            while (siteRotation > 180.0f) {
-                siteRotation -= 360.0f;
+            float angleToObj = CalculateAngleToObject(target.gameObject, out theta);
+            float deltaTheta = rotation.y + theta - 90.0f;
+            while (deltaTheta > 180.0f) {
+                deltaTheta -= 360.0f;
             }
-            while (siteRotation < -180.0f) {
-                siteRotation += 360.0f;
+            while (deltaTheta < -180.0f) {
+                deltaTheta += 360.0f;
             }
             // Opposite sign to the avoidance turn, so the boat turns toward the target.
-            rotation.y -= Mathf.Sign(siteRotation) * rotationSpeed * Time.deltaTime;
+            rotation.y -= Mathf.Sign(deltaTheta) * rotationSpeed * Time.deltaTime;
         }
 
         // Speed ramps up over accelerationTime: 1 s into a 2 s ramp gives half of moveSpeed.

@@ -46,21 +46,21 @@ public class FriendlyAIScript : MonoBehaviour
 
         if (target) // Get nearest target
         {
-            int j = 0;
+            int nearest = 0;
             float dist;
-            // Linear scan keeping index j of the closest target so far; a single target leaves j
-            // at 0.
+            // Linear scan keeping in nearest the index of the closest target so far; a single
+            // target leaves it at 0.
             for (int i = 1; i < targets.Length; i++)
             {
-                dist = (transform.position - targets[j].transform.position).magnitude;
+                dist = (transform.position - targets[nearest].transform.position).magnitude;
 
                 if ((transform.position - targets[i].transform.position).magnitude < dist)
                 {
-                    j = i;
+                    nearest = i;
                 }
             }
 
-            target = targets[j];
+            target = targets[nearest];
         }
 
     }
@@ -83,19 +83,19 @@ public class FriendlyAIScript : MonoBehaviour
 
         if (target) // Get nearest target
         {
-            int j = 0;
+            int nearest = 0;
             float dist;
             for (int i = 1; i < targets.Length; i++)
             {
-                dist = (transform.position - targets[j].transform.position).magnitude;
+                dist = (transform.position - targets[nearest].transform.position).magnitude;
 
                 if ((transform.position - targets[i].transform.position).magnitude < dist)
                 {
-                    j = i;
+                    nearest = i;
                 }
             }
 
-            target = targets[j];
+            target = targets[nearest];
         }
 
         // Movement works on these copies; the rigidbody is moved once afterwards, so all steps in

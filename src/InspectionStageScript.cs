@@ -135,11 +135,11 @@ public class InspectionStageScript : MonoBehaviour
     /// stop taking clicks; false puts them back on layer 0. Only the depths walked below are
     /// changed.
     /// </summary>
-    public void DisableClicks(bool enabled = true)
+    public void DisableClicks(bool disable = true)
     {
         int layerNum = 0;
 
-        if (enabled)
+        if (disable)
         {
             layerNum = 2;
         }
