@@ -113,7 +113,7 @@ public class EnemyAIScript : MonoBehaviour {
                 fwdGear = true;
             }
         } else if (target){
-            float angleToObj = CalculateAngleToObject(target.gameObject, out theta);
+            CalculateAngleToObject(target.gameObject, out theta);
             float deltaTheta = rotation.y + theta - 90.0f;
             while (deltaTheta > 180.0f) {
                 deltaTheta -= 360.0f;
